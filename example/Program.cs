@@ -4,7 +4,7 @@ using Mbox2Pst;
 
 namespace Example
 {
-    // Asks for the password of the PDF named on the command line and prints it once it opens the file.
+    // Asks for the password of the PDF named on the command line and prints strCurrentPassword when the dialog ends.
     internal static class Program
     {
         [STAThread]
