@@ -18,7 +18,7 @@ namespace Mbox2Pst
         public string strFilePath;
         private IContainer components;
         private Button btnOk;
-        private TextBox textBoxpPass;
+        private TextBox textBoxPassword;
         private Button btnOpenPdf;
         public string strCurrentPassword;
         private Label label1;
@@ -47,7 +47,7 @@ namespace Mbox2Pst
             {
                 // Stored before any check, so after a failed attempt this still holds the rejected
                 // text.
-                strCurrentPassword = textBoxpPass.Text;
+                strCurrentPassword = textBoxPassword.Text;
                 if (strCurrentPassword == string.Empty)
                 {                    
                     var message = "Please Enter Password";                    
@@ -125,7 +125,7 @@ namespace Mbox2Pst
             var resources = new ComponentResourceManager(typeof(textPdfPasswordCaption));
             btnOk = new Button();
             btnOpenPdf = new Button();
-            textBoxpPass = new TextBox();
+            textBoxPassword = new TextBox();
             lblPasswordLable = new Label();
             label1 = new Label();
             btnCancel = new Button();
@@ -153,13 +153,13 @@ namespace Mbox2Pst
             btnOpenPdf.Visible = false;
             btnOpenPdf.Click += new EventHandler(BtnOpenPdf_Click);
             //
-            //textBoxpPass
+            //textBoxPassword
             //
-            textBoxpPass.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
-            textBoxpPass.Location = new Point(143, 46);
-            textBoxpPass.Name = "textBoxpPass";
-            textBoxpPass.Size = new Size(241, 20);
-            textBoxpPass.TabIndex = 11;
+            textBoxPassword.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
+            textBoxPassword.Location = new Point(143, 46);
+            textBoxPassword.Name = "textBoxPassword";
+            textBoxPassword.Size = new Size(241, 20);
+            textBoxPassword.TabIndex = 11;
             //
             //label1
             //
@@ -201,7 +201,7 @@ namespace Mbox2Pst
             ClientSize = new Size(407, 120);
             ControlBox = false;
             Controls.Add(btnCancel);
-            Controls.Add(textBoxpPass);
+            Controls.Add(textBoxPassword);
             Controls.Add(lblPasswordLable);
             Controls.Add(label1);
             Controls.Add(btnOpenPdf);

@@ -70,7 +70,7 @@ namespace PdfPasswordDialog.Tests
 
         private string[] Save(string password)
         {
-            dialog.Controls["textBoxpPass"].Text = password;
+            dialog.Controls["textBoxPassword"].Text = password;
             return Click("btnOk");
         }
 
