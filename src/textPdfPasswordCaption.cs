@@ -21,8 +21,8 @@ namespace Mbox2Pst
         private TextBox textBoxPassword;
         private Button btnOpenPdf;
         public string strCurrentPassword;
-        private Label label1;
-        private Label lblPasswordLable;
+        private Label lblEnterPassword;
+        private Label lblPasswordLabel;
         private Button btnCancel;
  
         public textPdfPasswordCaption()
@@ -126,8 +126,8 @@ namespace Mbox2Pst
             btnOk = new Button();
             btnOpenPdf = new Button();
             textBoxPassword = new TextBox();
-            lblPasswordLable = new Label();
-            label1 = new Label();
+            lblPasswordLabel = new Label();
+            lblEnterPassword = new Label();
             btnCancel = new Button();
             SuspendLayout();
             //
@@ -161,26 +161,26 @@ namespace Mbox2Pst
             textBoxPassword.Size = new Size(241, 20);
             textBoxPassword.TabIndex = 11;
             //
-            //label1
+            //lblEnterPassword
             //
-            label1.AutoSize = true;
-            label1.Font = new Font("Microsoft Sans Serif", 9F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
-            label1.Location = new Point(8, 47);
-            label1.Name = "label1";
-            label1.Size = new Size(115, 14);
-            label1.TabIndex = 12;
-            label1.Text = "Enter PDF Password:";
+            lblEnterPassword.AutoSize = true;
+            lblEnterPassword.Font = new Font("Microsoft Sans Serif", 9F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
+            lblEnterPassword.Location = new Point(8, 47);
+            lblEnterPassword.Name = "lblEnterPassword";
+            lblEnterPassword.Size = new Size(115, 14);
+            lblEnterPassword.TabIndex = 12;
+            lblEnterPassword.Text = "Enter PDF Password:";
             //
-            //lblPasswordLable
+            //lblPasswordLabel
             //
-            lblPasswordLable.AutoSize = true;
-            lblPasswordLable.Font = new Font("Microsoft Sans Serif", 12F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
-            lblPasswordLable.ForeColor = Color.DarkOrange;
-            lblPasswordLable.Location = new Point(96, 8);
-            lblPasswordLable.Name = "lblPasswordLable";
-            lblPasswordLable.Size = new Size(227, 18);
-            lblPasswordLable.TabIndex = 13;
-            lblPasswordLable.Text = "PDF Reader Password Requried";
+            lblPasswordLabel.AutoSize = true;
+            lblPasswordLabel.Font = new Font("Microsoft Sans Serif", 12F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
+            lblPasswordLabel.ForeColor = Color.DarkOrange;
+            lblPasswordLabel.Location = new Point(96, 8);
+            lblPasswordLabel.Name = "lblPasswordLabel";
+            lblPasswordLabel.Size = new Size(227, 18);
+            lblPasswordLabel.TabIndex = 13;
+            lblPasswordLabel.Text = "PDF Reader Password Requried";
             //
             //btnCancel
             //
@@ -202,8 +202,8 @@ namespace Mbox2Pst
             ControlBox = false;
             Controls.Add(btnCancel);
             Controls.Add(textBoxPassword);
-            Controls.Add(lblPasswordLable);
-            Controls.Add(label1);
+            Controls.Add(lblPasswordLabel);
+            Controls.Add(lblEnterPassword);
             Controls.Add(btnOpenPdf);
             Controls.Add(btnOk);
             FormBorderStyle = FormBorderStyle.Fixed3D;
