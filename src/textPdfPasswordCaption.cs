@@ -50,9 +50,7 @@ namespace Mbox2Pst
                 strCurrentPassword = textBoxPassword.Text;
                 if (strCurrentPassword == string.Empty)
                 {                    
-                    var message = "Please Enter Password";                    
-                    var buttons = MessageBoxButtons.OK;                    
-                    var dialogResult = MessageBox.Show(message, @"Alert", buttons, MessageBoxIcon.Warning);
+                    MessageBox.Show("Please Enter Password", @"Alert", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     return;
                 }
                 iTextSharp.text.pdf.PdfReader pdfReader;
@@ -64,9 +62,7 @@ namespace Mbox2Pst
                 }
                 catch
                 {
-                    var message = "Incorrect Password";                    
-                    var buttons = MessageBoxButtons.OK;                    
-                    var dialogResult = MessageBox.Show(message, @"Alert", buttons, MessageBoxIcon.Warning);                    
+                    MessageBox.Show("Incorrect Password", @"Alert", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     return;                    
                 }
                 // The reader only proves the password works, so it is closed straight away.
@@ -82,16 +78,12 @@ namespace Mbox2Pst
 
         private void BtnOpenPdf_Click(object sender, EventArgs e)
         {
-            var processStartInfo = new ProcessStartInfo(@"http://www.pdfvendor.example/tutorials/gmail_free_offer.htm");            
-            var process = Process.Start(processStartInfo);            
+            Process.Start(new ProcessStartInfo(@"http://www.pdfvendor.example/tutorials/gmail_free_offer.htm"));
         }
 
         private void LinkLabel1_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            var processStartInfo = new ProcessStartInfo(@"http://www.pdfvendor.example/container/download_now.htm");
-            
-            var process = Process.Start(processStartInfo);
-            
+            Process.Start(new ProcessStartInfo(@"http://www.pdfvendor.example/container/download_now.htm"));
         }
 
         private void LinkLabel3_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
@@ -101,10 +93,7 @@ namespace Mbox2Pst
 
         private void LinkLabel4_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            var processStartInfo = new ProcessStartInfo(@"http://www.pdfvendor.example/container/download_now.htm");
-            
-            var process = Process.Start(processStartInfo);
-            
+            Process.Start(new ProcessStartInfo(@"http://www.pdfvendor.example/container/download_now.htm"));
         }
 
         private void btnCancel_Click(object sender, EventArgs e)
