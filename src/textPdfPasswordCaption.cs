@@ -122,7 +122,7 @@ namespace Mbox2Pst
             //
             //btnOk
             //
-            btnOk.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
+            btnOk.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Bold, GraphicsUnit.Point, 0);
             btnOk.Location = new Point(114, 88);
             btnOk.Name = "btnOk";
             btnOk.Size = new Size(84, 27);
@@ -144,7 +144,7 @@ namespace Mbox2Pst
             //
             //textBoxPassword
             //
-            textBoxPassword.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
+            textBoxPassword.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Bold, GraphicsUnit.Point, 0);
             textBoxPassword.Location = new Point(143, 46);
             textBoxPassword.Name = "textBoxPassword";
             textBoxPassword.Size = new Size(241, 20);
@@ -153,7 +153,7 @@ namespace Mbox2Pst
             //lblEnterPassword
             //
             lblEnterPassword.AutoSize = true;
-            lblEnterPassword.Font = new Font("Microsoft Sans Serif", 9F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
+            lblEnterPassword.Font = new Font("Microsoft Sans Serif", 9F, FontStyle.Bold, GraphicsUnit.Point, 0);
             lblEnterPassword.Location = new Point(8, 47);
             lblEnterPassword.Name = "lblEnterPassword";
             lblEnterPassword.Size = new Size(115, 14);
@@ -163,7 +163,7 @@ namespace Mbox2Pst
             //lblPasswordLabel
             //
             lblPasswordLabel.AutoSize = true;
-            lblPasswordLabel.Font = new Font("Microsoft Sans Serif", 12F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
+            lblPasswordLabel.Font = new Font("Microsoft Sans Serif", 12F, FontStyle.Bold, GraphicsUnit.Point, 0);
             lblPasswordLabel.ForeColor = Color.DarkOrange;
             lblPasswordLabel.Location = new Point(96, 8);
             lblPasswordLabel.Name = "lblPasswordLabel";
@@ -173,7 +173,7 @@ namespace Mbox2Pst
             //
             //btnCancel
             //
-            btnCancel.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
+            btnCancel.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Bold, GraphicsUnit.Point, 0);
             btnCancel.Location = new Point(208, 88);
             btnCancel.Name = "btnCancel";
             btnCancel.Size = new Size(84, 27);
