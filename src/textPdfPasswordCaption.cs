@@ -24,7 +24,7 @@ namespace Mbox2Pst
         private Label lblEnterPassword;
         private Label lblPasswordLabel;
         private Button btnCancel;
- 
+
         public textPdfPasswordCaption()
         {
             this.InitializeComponent();
@@ -37,7 +37,7 @@ namespace Mbox2Pst
         private void PasswordForm_Load(object sender, EventArgs e)
         {
             // Replaces the "Required Password" title set in InitializeComponent.
-            this.Text = strFileName;            
+            this.Text = strFileName;
         }
 
         private void btnOk_Click(object sender, EventArgs e)
@@ -49,7 +49,7 @@ namespace Mbox2Pst
                 // text.
                 strCurrentPassword = textBoxPassword.Text;
                 if (strCurrentPassword == string.Empty)
-                {                    
+                {
                     MessageBox.Show("Please Enter Password", @"Alert", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     return;
                 }
@@ -63,13 +63,13 @@ namespace Mbox2Pst
                 catch
                 {
                     MessageBox.Show("Incorrect Password", @"Alert", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                    return;                    
+                    return;
                 }
                 // The reader only proves the password works, so it is closed straight away.
                 if (pdfReader != null)
                     pdfReader.Close();
                 // Success hides the form, while Cancel closes it.
-                Hide();                
+                Hide();
             }
             catch
             {
@@ -98,7 +98,7 @@ namespace Mbox2Pst
 
         private void btnCancel_Click(object sender, EventArgs e)
         {
-            Close();            
+            Close();
         }
 
         protected override void Dispose(bool disposing)
